@@ -4,27 +4,6 @@ using VirtualWorld;
 
 namespace GuildProtocolServer
 {
-    public enum GuildDiplomatismType {
-        GuildDiplomatismType_Friend,
-        GuildDiplomatismType_Neutral,
-        GuildDiplomatismType_Enemy,
-    }
-
-    public enum EnumElohim{
-        TianZun,
-        XianWen,
-        ZhuJiao,
-        DaoRen
-    }
-
-    public enum GuildLevel {
-        GuildLevel_Chairman,
-        GuildLevel_ViceChairman,
-        GuildLevel_Official,
-        GuildLevel_Leader,
-        GuildLevel_Member,
-    }
-
     /// <summary>
     /// Every request, callback and return ID must be distinct from all the others and equal to the
     /// value the peer uses. Changing one silently routes messages to the wrong handler.

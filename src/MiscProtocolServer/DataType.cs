@@ -41,53 +41,6 @@ namespace MiscProtocolServer
 
     #region 【结构体】玩家排行榜信息
     /// <summary>
-    /// One row of the player ranking. Write and Read must list the fields in the same order and
-    /// with the same int or string kind, because the stream carries only values, not field names.
-    /// </summary>
-    public struct HeroRankInfo
-    {
-        public int Rank;
-        public int Id;
-        public string Name;
-        public int Level;
-        public string Guild;
-        public int Faction;
-        public string Captain;
-        public int Volume;
-        /// <summary>
-        /// Writes the fields in declaration order: four ints and three strings interleaved as Rank,
-        /// Id, Name, Level, Guild, Faction, Captain, Volume. Reordering here without changing Read
-        /// shifts every following value.
-        /// </summary>
-        public static void Write(InStream ins, HeroRankInfo v)
-        {
-            ins.WriteInt(v.Rank);
-            ins.WriteInt(v.Id);
-            ins.WriteString(v.Name);
-            ins.WriteInt(v.Level);
-            ins.WriteString(v.Guild);
-            ins.WriteInt(v.Faction);
-            ins.WriteString(v.Captain);
-            ins.WriteInt(v.Volume);
-        }
-        /// <summary>
-        /// Mirrors Write field for field. Since this is a struct, new HeroRankInfo() starts all
-        /// ints at zero and strings at null before each one is overwritten from the stream.
-        /// </summary>
-        public static void Read(OutStream os, out HeroRankInfo v)
-        {
-            v = new HeroRankInfo();
-            v.Rank = os.ReadInt();
-            v.Id = os.ReadInt();
-            v.Name = os.ReadString();
-            v.Level = os.ReadInt();
-            v.Guild = os.ReadString();
-            v.Faction = os.ReadInt();
-            v.Captain = os.ReadString();
-            v.Volume = os.ReadInt();
-        }
-    }
-    /// <summary>
     /// Count-prefixed list of HeroRankInfo. Items are boxed structs in the ArrayList, so the
     /// foreach unboxes each one and needs every element to be a HeroRankInfo.
     /// </summary>

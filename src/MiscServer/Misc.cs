@@ -6,9 +6,7 @@ using System.Data;
 using ServerUtility;
 using MiscProtocolServer;
 using MiscProtocolServer.MiscRequest;
-using MiscProtocolServer.MiscResult;
 using MiscProtocolServer.MiscCallback;
-using ServerUtility.PublicProtocols.ItemPublicProtocols;
 
 namespace MiscServer
 {

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Net;
 using System.Runtime.InteropServices;
 using ServerUtility;
-using MiscProtocol;
 using System.Threading;
 
 namespace MiscServer

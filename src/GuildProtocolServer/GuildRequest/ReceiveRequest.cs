@@ -1,9 +1,6 @@
 using System;
 using VirtualWorld;
-using ServerClass;
-using BaseServer;
 using GuildProtocolServer;
-using DataCommandServer.decExecuteCommand;
 
 namespace GuildProtocolServer.GuildRequest
 {
