@@ -7,6 +7,7 @@ using ServerUtility;
 using MiscProtocolServer;
 using MiscProtocolServer.MiscRequest;
 using MiscProtocolServer.MiscCallback;
+using MiscCallback = MiscProtocolServer.MiscCallback;
 
 namespace MiscServer
 {
