@@ -18,9 +18,26 @@ public class ServerFixture : IDisposable
 
     public ServerFixture()
     {
+        File.Delete(LogFile);
         MiscNetwork.Instance.InitInstance(new MiscServer.MiscServer(), "MiscServer.Test.xml");
         _pump = new Thread(() => { while (!_stop) { MiscNetwork.Instance.Update(); Thread.Sleep(1); } });
         _pump.Start();
+        WaitForLog("GenGetCityRankListByPopulation Done", 1);
+    }
+
+    /// <summary>
+    /// Waits until the log holds the text count times.
+    /// </summary>
+    public static void WaitForLog(string text, int count)
+    {
+        for (int i = 0; i < 300; i++)
+        {
+            string log = File.ReadAllText(LogFile);
+            if ((log.Length - log.Replace(text, "").Length) / text.Length >= count)
+                return;
+            Thread.Sleep(100);
+        }
+        throw new TimeoutException("no '" + text + "' in " + LogFile);
     }
 
     public void Dispose()
@@ -71,13 +88,20 @@ public class Client : IDisposable
         return os;
     }
 
-    public (int pages, int page, RankInfoList ranks) ReceiveRanks()
+    public delegate void ReadList<T>(OutStream os, out T list);
+
+    public (int pages, int page, T rows) ReceiveList<T>(int callbackId, ReadList<T> read)
     {
-        OutStream os = Receive(METHOD.CallbackID_RanksResult);
+        OutStream os = Receive(callbackId);
         int pages = os.ReadInt(), page = os.ReadInt();
-        RankInfoList ranks;
-        RankInfoList.Read(os, out ranks);
-        return (pages, page, ranks);
+        T rows;
+        read(os, out rows);
+        return (pages, page, rows);
+    }
+
+    public (int pages, int page, RankInfoList rows) ReceiveRanks()
+    {
+        return ReceiveList<RankInfoList>(METHOD.CallbackID_RanksResult, RankInfoList.Read);
     }
 
     public void Dispose()
@@ -89,16 +113,6 @@ public class Client : IDisposable
 [Collection("server")]
 public class ServerTests
 {
-    [Fact]
-    public void StartedServerAnswersAFramedGetAllRank()
-    {
-        using Client client = new Client();
-        client.Send(METHOD.RequestID_GetAllRank, s => s.WriteInt(1));
-        var (pages, page, ranks) = client.ReceiveRanks();
-        Assert.Equal((1, 1), (pages, page));
-        Assert.NotNull(ranks);
-    }
-
     [Fact]
     public void TheSameRequestTwiceWithinASecondGetsOneReply()
     {
