@@ -18,7 +18,7 @@ public class ServerFixture : IDisposable
 
     public ServerFixture()
     {
-        File.Delete(LogFile);
+        if (File.Exists(LogFile)) File.Delete(LogFile);
         MiscNetwork.Instance.InitInstance(new MiscServer.MiscServer(), "MiscServer.Test.xml");
         _pump = new Thread(() => { while (!_stop) { MiscNetwork.Instance.Update(); Thread.Sleep(1); } });
         _pump.Start();
