@@ -13,7 +13,9 @@ public class RecordingReceiver : DispatchProxy
 
     protected override object Invoke(MethodInfo targetMethod, object[] args)
     {
-        Calls.Add(targetMethod.Name + "(" + string.Join(",", args[args.Length - 1] is object[] a && targetMethod.Name.EndsWith("Call") ? a : args) + ")");
+        // BeforeCall and AfterCall get the decoded arguments as their last parameter.
+        object[] shown = targetMethod.Name.EndsWith("Call") ? (object[])args[args.Length - 1] : args;
+        Calls.Add(targetMethod.Name + "(" + string.Join(",", shown) + ")");
         return targetMethod.Name == "BeforeCall" && Veto ? null : new object();
     }
 }
