@@ -124,19 +124,22 @@ public class RankingTests
     {
         using MySqlConnection db = new MySqlConnection("Server=localhost;Database=misc_test;User ID=misc;Password=misc");
         db.Open();
-        new MySqlCommand("RENAME TABLE hero TO hero_gone", db).ExecuteNonQuery();
+        new MySqlCommand("RENAME TABLE hero TO hero_gone; DROP PROCEDURE xsp_CitySortByPopulation", db).ExecuteNonQuery();
         try
         {
             Misc.Instance.LoadAllRank();
-            ServerFixture.WaitForLog("LoadAllRank Fail : Oper = 7", 1);
+            ServerFixture.WaitForLog("LoadAllRank Fail : Oper = 9", 1);
         }
         finally
         {
-            new MySqlCommand("RENAME TABLE hero_gone TO hero", db).ExecuteNonQuery();
+            new MySqlCommand("RENAME TABLE hero_gone TO hero; CREATE PROCEDURE xsp_CitySortByPopulation() " +
+                "SELECT CAST(ROW_NUMBER() OVER (ORDER BY Population DESC, CityID) AS SIGNED) AS `Rank`, v_city.* FROM v_city ORDER BY `Rank`", db).ExecuteNonQuery();
         }
         Assert.Contains("LoadAllRank Fail : Oper = 3", System.IO.File.ReadAllText(ServerFixture.LogFile));
         using Client client = new Client();
         Assert.Equal("Zhuge Liang", Heroes(client, METHOD.RequestID_GetHeroRankLevel, s => s.WriteInt(1)).rows[0].ShowName);
+        // the level load that did succeed leaves the population ranking alone
+        Assert.Equal("Ye", Cities(client, METHOD.RequestID_GetCityRank, s => s.WriteInt(1)).rows[0].Name);
     }
 
     [Fact]
@@ -149,6 +152,12 @@ public class RankingTests
             MiscServer.RankInfo caoCao = rows.Single(r => r.UserID == 1);
             Assert.Equal((12, 2L, "公爵", 13000m, 3), (rows.Count, caoCao.Rank, caoCao.Peerage, caoCao.Population, caoCao.GuildLevel));
             Assert.Null(DbAccess.Instance.LoadTable<MiscServer.RankInfo>("v_user_rank; DROP TABLE city"));
+
+            System.Data.DataTable config = new System.Data.DataTable();
+            foreach (string column in new[] { "level", "population", "reputation", "populationlimitation", "skilllimitation", "maxquests", "herolevel", "chairman", "vicechairman", "official", "leader", "member" })
+                config.Columns.Add(column, typeof(int));
+            GuildConfig guildConfig = DataMapping.RowMapping<GuildConfig>(config.Rows.Add(Enumerable.Range(1, 12).Cast<object>().ToArray()));
+            Assert.Equal((11, 12), (guildConfig.Leader, guildConfig.Member));
         }
         finally
         {

@@ -444,11 +444,7 @@ namespace MiscServer
 
         private int member;
 
-        /// <summary>
-        /// This binds to the "leader" column, the same as Leader above, so Member gets the leader
-        /// column's value.
-        /// </summary>
-        [DataField("leader")]
+        [DataField("member")]
         public int Member
         {
             get { return member; }

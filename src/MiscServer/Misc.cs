@@ -32,6 +32,7 @@ namespace MiscServer
         private List<HeroRankInfo> heroInteriorRank = new List<HeroRankInfo>();
         private List<HeroRankInfo> heroGenGuRank = new List<HeroRankInfo>();
         private List<CityRankInfo> cityRank = new List<CityRankInfo>();
+        private List<CityRankInfo> cityLevelRank = new List<CityRankInfo>();
 
         /// <summary>
         /// Keyed by the boxed int user id. Each value is an EmperorVipEffectInfo with two effect
@@ -200,8 +201,8 @@ namespace MiscServer
             SvLogger.Debug("GenGetHeroRankListByGenGu DB Push Done!");
 
             SvLogger.Debug("GenGetCityRankListByLevel START!");
-            // Loads 8 and 9 both write to the single cityRank cache. Whichever of the two
-            // completes later decides the city ordering that clients see until the next reload.
+            // Load 8 fills cityLevelRank and load 9 fills cityRank, the city ordering that the
+            // city requests serve.
             DbAccessItem asynack_009 = DbAccessItemGen.Instance.GenGetCityRankListByLevelItem(
                 (DbAccessItem asynack_dbAccess) =>
                 {
@@ -376,10 +377,10 @@ namespace MiscServer
                                 _cityRank.Add(DataMapping.RowMapping<CityRankInfo>(dr));
                             }
 
-                            cityRank.Clear();
-                            cityRank = null;
-                            cityRank = _cityRank;
-                            SvLogger.Debug("GenGetCityRankListByLevel Done: Count={0}.", (cityRank == null ? 0 : cityRank.Count));
+                            cityLevelRank.Clear();
+                            cityLevelRank = null;
+                            cityLevelRank = _cityRank;
+                            SvLogger.Debug("GenGetCityRankListByLevel Done: Count={0}.", (cityLevelRank == null ? 0 : cityLevelRank.Count));
                         }
                         break;
                     case 9:
@@ -1150,8 +1151,7 @@ namespace MiscServer
         }
 
         /// <summary>
-        /// Reads whichever city ordering, level or population, finished loading last in the current
-        /// cycle.
+        /// Reads the city ranking by population.
         /// </summary>
         public void OnGetCityRank(int Page, short sessionID)
         {

@@ -374,8 +374,8 @@ namespace MiscServer
         public virtual object BeforeCall(short sessionID, System.Reflection.MethodInfo method,
             params object[] arguments)
         {
-            // The session ID is put first so InvokingCheck sees the same argument list as the
-            // target method, which takes the session as its first parameter.
+            // The session ID is put first so InvokingCheck keys each session's calls apart; the
+            // target method takes the session as its last parameter.
             object[] args = new object[arguments.Length + 1];
             args[0] = sessionID;
             arguments.CopyTo(args, 1);
