@@ -33,9 +33,7 @@ namespace MiscProtocolServer.MiscCallback
             // produced.
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Detail);
             InStream Stream = new InStream();
-            // The message code needs unchecked because it is above Int32.MaxValue; the cast keeps
-            // the same 32 bits as a negative int, so the bytes on the wire do not change.
-            Stream.WriteInt(unchecked((int)(0x9EB1BEC5)));
+            Stream.WriteInt(METHOD.CallbackID_GetUserDetailResult);
             UserDetail.Write(Stream , Detail);
             return Stream.GetByteStream();
         }
@@ -53,7 +51,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Ranking replies share one layout: code, total page count, current page, then the
             // list.
-            Stream.WriteInt(unchecked((int)(0x3AFBD297)));
+            Stream.WriteInt(METHOD.CallbackID_RanksResult);
             // Pages is written before Page, and the client reads them in that order, so swapping
             // these two calls changes what each value means.
             Stream.WriteInt(Pages);
@@ -77,7 +75,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Same layout as RanksResult, but the code is different so the client can tell a guild
             // list from a player list.
-            Stream.WriteInt(unchecked((int)(0xD1FDA6FC)));
+            Stream.WriteInt(METHOD.CallbackID_GuildRanksResult);
             Stream.WriteInt(Pages);
             Stream.WriteInt(Page);
             GuildRankInfoList.Write(Stream , Ranks);
@@ -95,7 +93,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Pages, Page, Ranks);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xDFCB465D)));
+            Stream.WriteInt(METHOD.CallbackID_HeroRanksResult);
             Stream.WriteInt(Pages);
             Stream.WriteInt(Page);
             HeroRankInfoList.Write(Stream , Ranks);
@@ -113,7 +111,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Pages, Page, Ranks);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x657ED35E)));
+            Stream.WriteInt(METHOD.CallbackID_CityRanksResult);
             Stream.WriteInt(Pages);
             Stream.WriteInt(Page);
             CityRankInfoList.Write(Stream , Ranks);
@@ -130,7 +128,7 @@ namespace MiscProtocolServer.MiscCallback
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Config);
             InStream Stream = new InStream();
             // The whole payload is whatever TradeConfig.Write emits after the code.
-            Stream.WriteInt(unchecked((int)(0xDF95656E)));
+            Stream.WriteInt(METHOD.CallbackID_TradeConfigCallback);
             TradeConfig.Write(Stream,Config);
             return Stream.GetByteStream();
         }
@@ -146,7 +144,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Unlike TradeListCallback, this reply carries no page numbers, only the code and the
             // list.
-            Stream.WriteInt(unchecked((int)(0x63A73D4B)));
+            Stream.WriteInt(METHOD.CallbackID_SelfTradeListCallback);
             DealItems.Write(Stream,DealList);
             return Stream.GetByteStream();
         }
@@ -163,7 +161,7 @@ namespace MiscProtocolServer.MiscCallback
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Pages, Page, DealList);
             InStream Stream = new InStream();
             // Paged form of the trade list: the page count and page number come before the items.
-            Stream.WriteInt(unchecked((int)(0xB5E95F79)));
+            Stream.WriteInt(METHOD.CallbackID_TradeListCallback);
             Stream.WriteInt(Pages);
             Stream.WriteInt(Page);
             DealItems.Write(Stream , DealList);
@@ -181,7 +179,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Single-result replies such as this one are code plus one int. Only the code tells
             // them apart, so two of them must never share a code.
-            Stream.WriteInt(unchecked((int)(0x503F3561)));
+            Stream.WriteInt(METHOD.CallbackID_TradeResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -195,7 +193,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xD40F5D72)));
+            Stream.WriteInt(METHOD.CallbackID_CancelTradeResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -209,7 +207,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x1B44ABE5)));
+            Stream.WriteInt(METHOD.CallbackID_DealResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -223,7 +221,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xE71A4C25)));
+            Stream.WriteInt(METHOD.CallbackID_DirectBuyResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -237,7 +235,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x5E5D1D25)));
+            Stream.WriteInt(METHOD.CallbackID_DirectSellResult);
             Stream.WriteInt(Result );
             return Stream.GetByteStream();
         }
@@ -252,7 +250,7 @@ namespace MiscProtocolServer.MiscCallback
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Count);
             InStream Stream = new InStream();
             // The int here is a count, not a result status.
-            Stream.WriteInt(unchecked((int)(0x4B38328B)));
+            Stream.WriteInt(METHOD.CallbackID_GetFreeQueueResult);
             Stream.WriteInt(Count);
             return Stream.GetByteStream();
         }
@@ -267,7 +265,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x56BF0903)));
+            Stream.WriteInt(METHOD.CallbackID_UseItemResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -286,7 +284,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Field order on the wire: int, string, int, string. Reputation is sent as a string
             // here, while the record types hold it as a long.
-            Stream.WriteInt(unchecked((int)(0xD76F2ECE)));
+            Stream.WriteInt(METHOD.CallbackID_RefreshEmperorInfo);
             Stream.WriteInt(Money);
             Stream.WriteString(Reputation);
             Stream.WriteInt(Gift);
@@ -306,7 +304,7 @@ namespace MiscProtocolServer.MiscCallback
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), CityID, SoldierID, SoldierAmount);
             InStream Stream = new InStream();
             // Three ints follow the code, in the order city, soldier type, amount.
-            Stream.WriteInt(unchecked((int)(0x69E2C1B2)));
+            Stream.WriteInt(METHOD.CallbackID_RefreshArmy);
             Stream.WriteInt(CityID);
             Stream.WriteInt(SoldierID);
             Stream.WriteInt(SoldierAmount);
@@ -329,7 +327,7 @@ namespace MiscProtocolServer.MiscCallback
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Pages, Page, FBList);
             InStream Stream = new InStream();
             // Friend and blacklist pages use the same paged layout as the rankings.
-            Stream.WriteInt(unchecked((int)(0x47507F6D)));
+            Stream.WriteInt(METHOD.CallbackID_FBListResult);
             Stream.WriteInt(Pages);
             Stream.WriteInt(Page);
             FItems.Write(Stream , FBList);
@@ -345,7 +343,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x873F6989)));
+            Stream.WriteInt(METHOD.CallbackID_AddFriendResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -359,7 +357,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xFB2A9D77)));
+            Stream.WriteInt(METHOD.CallbackID_AddBlackResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -373,7 +371,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x68999AE4)));
+            Stream.WriteInt(METHOD.CallbackID_RemoveFriendResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -387,7 +385,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0x5D438651)));
+            Stream.WriteInt(METHOD.CallbackID_RemoveBlackResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -401,7 +399,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Status);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xE27BA6E5)));
+            Stream.WriteInt(METHOD.CallbackID_Notify);
             Stream.WriteString(Status);
             return Stream.GetByteStream();
         }
@@ -417,7 +415,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Same item list type as FBListResult but with no page fields, so the whole list goes
             // out in one packet.
-            Stream.WriteInt(unchecked((int)(0x33472C30)));
+            Stream.WriteInt(METHOD.CallbackID_AllBlackList);
             FItems.Write(Stream , FBList);
             return Stream.GetByteStream();
         }
@@ -431,7 +429,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xCB749065)));
+            Stream.WriteInt(METHOD.CallbackID_ApplyFriendResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -445,7 +443,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Guild);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xEA71B7FC)));
+            Stream.WriteInt(METHOD.CallbackID_GetGuildResult);
             GuildDetail.Write(Stream , Guild);
             return Stream.GetByteStream();
         }
@@ -462,7 +460,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // The result int is always written before the award, so an award block is sent even
             // when the result reports a failure.
-            Stream.WriteInt(unchecked((int)(0xD30E103F)));
+            Stream.WriteInt(METHOD.CallbackID_PlayResult);
             Stream.WriteInt(Result);
             SlotResult.Write(Stream , Award);
             return Stream.GetByteStream();
@@ -477,7 +475,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xE041EB07)));
+            Stream.WriteInt(METHOD.CallbackID_CanGiftResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -491,7 +489,7 @@ namespace MiscProtocolServer.MiscCallback
         {
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result);
             InStream Stream = new InStream();
-            Stream.WriteInt(unchecked((int)(0xE270D477)));
+            Stream.WriteInt(METHOD.CallbackID_BuyGoodsResult);
             Stream.WriteInt(Result);
             return Stream.GetByteStream();
         }
@@ -506,7 +504,7 @@ namespace MiscProtocolServer.MiscCallback
             if(BeforeCallback !=  null)BeforeCallback(MethodInfo.GetCurrentMethod(), Result, Name, Message);
             InStream Stream = new InStream();
             // World chat: result, then sender name, then message text.
-            Stream.WriteInt(unchecked((int)(0xE7ADD297)));
+            Stream.WriteInt(METHOD.CallbackID_TalkIResult);
             Stream.WriteInt(Result);
             Stream.WriteString(Name);
             Stream.WriteString(Message);
@@ -524,7 +522,7 @@ namespace MiscProtocolServer.MiscCallback
             InStream Stream = new InStream();
             // Same fields as TalkIResult; only the code sets the guild channel apart from the
             // world channel.
-            Stream.WriteInt(unchecked((int)(0x7780C46E)));
+            Stream.WriteInt(METHOD.CallbackID_TalkIIResult);
             Stream.WriteInt(Result);
             Stream.WriteString(Name);
             Stream.WriteString(Message);

@@ -560,177 +560,172 @@ namespace MiscProtocolServer.MiscRequest
             // The stream wraps the whole message, ID included. Reading order below must match the
             // order the client wrote the fields.
             OutStream os = new OutStream(stream);
-            int requestID = 0;
             // The request ID is always the first field, so it has to be read before anything else.
             // Each parser then continues from the stream position this read leaves behind.
-            requestID = os.ReadInt();
+            int requestID = os.ReadInt();
             // Each case label must equal the ID the client sends for that request. A duplicate
             // value would not compile, so two requests can never share an ID here.
             switch (requestID)
             {
                 #region request
-                case -974456406: // GetUserDetail
+                case METHOD.RequestID_GetUserDetail:
                     __parseGetUserDetail(receiver, os, sessionID);
                     return true;
 
-                // The uint literals are cast to int because ReadInt yields a signed Int32 and the
-                // switch compares against that. The cast keeps the same 32-bit pattern, so an ID
-                // written as an unsigned constant still matches the signed value read off the
-                // wire.
-                case (int)455430980U: // GetAllRank
+                case METHOD.RequestID_GetAllRank:
                     __parseGetAllRank(receiver, os, sessionID);
                     return true;
-                case (int)1741494250U: // GetSelfRank
+                case METHOD.RequestID_GetSelfRank:
                     __parseGetSelfRank(receiver, os, sessionID);
                     return true;
 
-                case -949158313: // GetRank
+                case METHOD.RequestID_GetRank:
                     __parseGetRank(receiver, os, sessionID);
                     return true;
-                case (int)1429796524U: // GetUserRank
+                case METHOD.RequestID_GetUserRank:
                     __parseGetUserRank(receiver, os, sessionID);
                     return true;
 
-                case -1538193006: // GetGuildRankAll
+                case METHOD.RequestID_GetGuildRankAll:
                     __parseGetGuildRankAll(receiver, os, sessionID);
                     return true;
-                case (int)476806084U: // GetGuildRankByRank
+                case METHOD.RequestID_GetGuildRankByRank:
                     __parseGetGuildRankByRank(receiver, os, sessionID);
                     return true;
-                case (int)883863420U: // GetGuildRankByGuild
+                case METHOD.RequestID_GetGuildRankByGuild:
                     __parseGetGuildRankByGuild(receiver, os, sessionID);
                     return true;
 
-                case (int)1058813758U: // GetHeroRankLevel
+                case METHOD.RequestID_GetHeroRankLevel:
                     __parseGetHeroRankLevel(receiver, os, sessionID);
                     return true;
-                case (int)999289566U: // GetHeroRankForce
+                case METHOD.RequestID_GetHeroRankForce:
                     __parseGetHeroRankForce(receiver, os, sessionID);
                     return true;
-                case -1646268375: // GetHeroRankBrains
+                case METHOD.RequestID_GetHeroRankBrains:
                     __parseGetHeroRankBrains(receiver, os, sessionID);
                     return true;
-                case (int)994601054U: // GetHeroRankInterior
+                case METHOD.RequestID_GetHeroRankInterior:
                     __parseGetHeroRankInterior(receiver, os, sessionID);
                     return true;
 
-                case (int)1019700797U: // GetHeroRankLevelByRank
+                case METHOD.RequestID_GetHeroRankLevelByRank:
                     __parseGetHeroRankLevelByRank(receiver, os, sessionID);
                     return true;
-                case -90574418: // GetHeroRankLevelByName
+                case METHOD.RequestID_GetHeroRankLevelByName:
                     __parseGetHeroRankLevelByName(receiver, os, sessionID);
                     return true;
-                case (int)649632969U: // GetHeroRankForceByRank
+                case METHOD.RequestID_GetHeroRankForceByRank:
                     __parseGetHeroRankForceByRank(receiver, os, sessionID);
                     return true;
-                case -2136933722: // GetHeroRankForceByName
+                case METHOD.RequestID_GetHeroRankForceByName:
                     __parseGetHeroRankForceByName(receiver, os, sessionID);
                     return true;
-                case (int)971744778U: // GetHeroRankBrainsByRank
+                case METHOD.RequestID_GetHeroRankBrainsByRank:
                     __parseGetHeroRankBrainsByRank(receiver, os, sessionID);
                     return true;
-                case -576281080: // GetHeroRankBrainsByName
+                case METHOD.RequestID_GetHeroRankBrainsByName:
                     __parseGetHeroRankBrainsByName(receiver, os, sessionID);
                     return true;
-                case -1303959654: // GetHeroRankInteriorByRank
+                case METHOD.RequestID_GetHeroRankInteriorByRank:
                     __parseGetHeroRankInteriorByRank(receiver, os, sessionID);
                     return true;
-                case (int)934184980U: // GetHeroRankInteriorByName
+                case METHOD.RequestID_GetHeroRankInteriorByName:
                     __parseGetHeroRankInteriorByName(receiver, os, sessionID);
                     return true;
 
-                case -2087753053: // GetHeroRankGenGuByRank
+                case METHOD.RequestID_GetHeroRankGenGuByRank:
                     __parseGetHeroRankGenGuByRank(receiver, os, sessionID);
                     return true;
-                case -139332084: // GetHeroRankGenGuByName
+                case METHOD.RequestID_GetHeroRankGenGuByName:
                     __parseGetHeroRankGenGuByName(receiver, os, sessionID);
                     return true;
 
-                case -1542653986: // GetCityRank
+                case METHOD.RequestID_GetCityRank:
                     __parseGetCityRank(receiver, os, sessionID);
                     return true;
-                case -903962529: // GetCityRankByRank
+                case METHOD.RequestID_GetCityRankByRank:
                     __parseGetCityRankByRank(receiver, os, sessionID);
                     return true;
-                case (int)1865320853U: // GetCityRankByName
+                case METHOD.RequestID_GetCityRankByName:
                     __parseGetCityRankByName(receiver, os, sessionID);
                     return true;
 
-                case (int)1929384341U: // GetHeroRankLevelByNamePage
+                case METHOD.RequestID_GetHeroRankLevelByNamePage:
                     __parseGetHeroRankLevelByNamePage(receiver, os, sessionID);
                     return true;
 
-                case -936244063: // GetTradeConfig
+                case METHOD.RequestID_GetTradeConfig:
                     __parseGetTradeConfig(receiver, os, sessionID);
                     return true;
-                case -1767072480: // SelfTradeList
+                case METHOD.RequestID_SelfTradeList:
                     __parseSelfTradeList(receiver, os, sessionID);
                     return true;
-                case (int)879334634U: // TradeList
+                case METHOD.RequestID_TradeList:
                     __parseTradeList(receiver, os, sessionID);
                     return true;
-                case -837292581: // Trade
+                case METHOD.RequestID_Trade:
                     __parseTrade(receiver, os, sessionID);
                     return true;
-                case -1603073963: // CancelTrade
+                case METHOD.RequestID_CancelTrade:
                     __parseCancelTrade(receiver, os, sessionID);
                     return true;
-                case -2124926319: // Deal
+                case METHOD.RequestID_Deal:
                     __parseDeal(receiver, os, sessionID);
                     return true;
-                case (int)1037774001U: // DirectBuy
+                case METHOD.RequestID_DirectBuy:
                     __parseDirectBuy(receiver, os, sessionID);
                     return true;
-                case (int)38444041U: // DirectSell
+                case METHOD.RequestID_DirectSell:
                     __parseDirectSell(receiver, os, sessionID);
                     return true;
-                case -699817257: // GetFreeQueue
+                case METHOD.RequestID_GetFreeQueue:
                     __parseGetFreeQueue(receiver, os, sessionID);
                     return true;
 
-                case -1578131835: // UseItem
+                case METHOD.RequestID_UseItem:
                     __parseUseItem(receiver, os, sessionID);
                     return true;
 
-                case -921365175: // FriendList
+                case METHOD.RequestID_FriendList:
                     __parseFriendList(receiver, os, sessionID);
                     return true;
-                case -117572570: // BlackList
+                case METHOD.RequestID_BlackList:
                     __parseBlackList(receiver, os, sessionID);
                     return true;
-                case (int)523556543U: // AddFriend
+                case METHOD.RequestID_AddFriend:
                     __parseAddFriend(receiver, os, sessionID);
                     return true;
-                case -1697308324: // AddBlack
+                case METHOD.RequestID_AddBlack:
                     __parseAddBlack(receiver, os, sessionID);
                     return true;
-                case -2053022431: // RemoveFriend
+                case METHOD.RequestID_RemoveFriend:
                     __parseRemoveFriend(receiver, os, sessionID);
                     return true;
-                case (int)1491927418U: // RemoveBlack
+                case METHOD.RequestID_RemoveBlack:
                     __parseRemoveBlack(receiver, os, sessionID);
                     return true;
-                case -1711918316: // ApplyFriend
+                case METHOD.RequestID_ApplyFriend:
                     __parseApplyFriend(receiver, os, sessionID);
                     return true;
 
-                case -249793122: // GetGuild
+                case METHOD.RequestID_GetGuild:
                     __parseGetGuild(receiver, os, sessionID);
                     return true;
 
-                case -440199563: // Play
+                case METHOD.RequestID_Play:
                     __parsePlay(receiver, os, sessionID);
                     return true;
-                case -191744004: // CanGift
+                case METHOD.RequestID_CanGift:
                     __parseCanGift(receiver, os, sessionID);
                     return true;
-                case -1599923138: // BuyGoods
+                case METHOD.RequestID_BuyGoods:
                     __parseBuyGoods(receiver, os, sessionID);
                     return true;
-                case (int)1447135250U: // TalkI
+                case METHOD.RequestID_TalkI:
                     __parseTalkI(receiver, os, sessionID);
                     return true;
-                case -12285934: // TalkII
+                case METHOD.RequestID_TalkII:
                     __parseTalkII(receiver, os, sessionID);
                     return true;
 
