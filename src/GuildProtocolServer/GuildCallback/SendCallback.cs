@@ -37,7 +37,7 @@ namespace GuildProtocolServer.GuildCallback
 			InStream inStream = new InStream();
 			// Each reply has its own message id, and the client dispatches on it. Ids must stay
 			// distinct within this class and must match the client's table exactly.
-			inStream.WriteInt(1306901904);
+			inStream.WriteInt(METHOD.CallbackID_GuildCreateResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -51,7 +51,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-232523029);
+			inStream.WriteInt(METHOD.CallbackID_GuildInfoRetrieve);
 			// The guild body is encoded by Guild.Write. Its layout follows the id with no length
 			// prefix, so the reader must know the whole structure.
 			Guild.Write(inStream, GuildInfo);
@@ -68,7 +68,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-930603835);
+			inStream.WriteInt(METHOD.CallbackID_GuildDiplomatismRetrieve);
 			// The diplomacy type goes first, so the client knows which relation the following list
 			// belongs to.
 			METHOD.GuildDiplomatismType_Write(inStream, Type);
@@ -86,7 +86,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-202214256);
+			inStream.WriteInt(METHOD.CallbackID_GuildLogRetrieve);
 			// The page number goes before the list. Paged replies here echo the requested page so
 			// the client can place the rows.
 			inStream.WriteInt(Page);
@@ -104,7 +104,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1645999224);
+			inStream.WriteInt(METHOD.CallbackID_GuildListRetrieve);
 			inStream.WriteInt(Page);
 			GuildList.Write(inStream, Guilds);
 			return inStream.GetByteStream();
@@ -120,7 +120,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(382158819);
+			inStream.WriteInt(METHOD.CallbackID_GuildMemberListRetrieve);
 			inStream.WriteInt(Page);
 			GuildMemberList.Write(inStream, GuildMembers);
 			return inStream.GetByteStream();
@@ -136,7 +136,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1879217454);
+			inStream.WriteInt(METHOD.CallbackID_GuildAuditListRetrieve);
 			inStream.WriteInt(Page);
 			GuildMemberList.Write(inStream, GuildMembers);
 			return inStream.GetByteStream();
@@ -151,7 +151,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1001845008);
+			inStream.WriteInt(METHOD.CallbackID_GuildInviteListRetrieve);
 			GuildMemberList.Write(inStream, GuildMembers);
 			return inStream.GetByteStream();
 		}
@@ -165,7 +165,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-258959931);
+			inStream.WriteInt(METHOD.CallbackID_GuildUserInviteListRetrieve);
 			GuildList.Write(inStream, Guilds);
 			return inStream.GetByteStream();
 		}
@@ -179,7 +179,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-958631621);
+			inStream.WriteInt(METHOD.CallbackID_GuildInviteResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -193,7 +193,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-883596613);
+			inStream.WriteInt(METHOD.CallbackID_GuildInviteAcceptResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -207,7 +207,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-167022478);
+			inStream.WriteInt(METHOD.CallbackID_GuildInviteRejectResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -221,7 +221,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1853400285);
+			inStream.WriteInt(METHOD.CallbackID_GuildApplyResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -235,7 +235,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-234205856);
+			inStream.WriteInt(METHOD.CallbackID_GuildAcceptResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -249,7 +249,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(2020109427);
+			inStream.WriteInt(METHOD.CallbackID_GuildRejectResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -263,7 +263,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1881187522);
+			inStream.WriteInt(METHOD.CallbackID_GuildChangeLevelResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -277,7 +277,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(782995008);
+			inStream.WriteInt(METHOD.CallbackID_GuildGiveChairmanResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -291,7 +291,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1491446031);
+			inStream.WriteInt(METHOD.CallbackID_GuildRevokeResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -305,7 +305,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-743390840);
+			inStream.WriteInt(METHOD.CallbackID_GuildQuitResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -319,7 +319,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-183652290);
+			inStream.WriteInt(METHOD.CallbackID_GuildFireResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -333,7 +333,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(236304118);
+			inStream.WriteInt(METHOD.CallbackID_GuildModifyInfoResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -347,7 +347,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1834292127);
+			inStream.WriteInt(METHOD.CallbackID_GuildAddRelationResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -361,7 +361,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1184684121);
+			inStream.WriteInt(METHOD.CallbackID_GuildRemoveRelationResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -377,7 +377,7 @@ namespace GuildProtocolServer.GuildCallback
 			InStream inStream = new InStream();
 			// The whole packet is this single id, which the client takes as a refusal with no
 			// result code.
-			inStream.WriteInt(68339286);
+			inStream.WriteInt(METHOD.CallbackID_GuildForbidden);
 			return inStream.GetByteStream();
 		}
 		public static byte[] MyAuditResult(int GuildId, string GuildName)
@@ -391,7 +391,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(79990276);
+			inStream.WriteInt(METHOD.CallbackID_MyAuditResult);
 			inStream.WriteInt(GuildId);
 			// The string encoding, including how null or empty names are framed, is left to
 			// InStream.WriteString.
@@ -408,7 +408,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(454601996);
+			inStream.WriteInt(METHOD.CallbackID_CancelAuditResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -423,7 +423,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(268179916);
+			inStream.WriteInt(METHOD.CallbackID_MyGuildResult);
 			Guild.Write(inStream, GuildInfo);
 			// Level is written after the whole guild body. A reader must finish parsing the guild
 			// before it reaches this value.
@@ -442,7 +442,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1522834622);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildReportResult);
 			// The total page count comes before the current page. For example, Pages 5 and Page 2
 			// are written as the two ints 5 and 2, followed by the list.
 			inStream.WriteInt(Pages);
@@ -460,7 +460,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1741759026);
+			inStream.WriteInt(METHOD.CallbackID_ViewGuildReportResult);
 			GuildReportDetail.Write(inStream, Result);
 			return inStream.GetByteStream();
 		}
@@ -474,7 +474,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(126452571);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildExtraInfoResult);
 			GuildExtraInfo.Write(inStream, Result);
 			return inStream.GetByteStream();
 		}
@@ -490,7 +490,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-817690277);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildContributesResult);
 			inStream.WriteInt(Pages);
 			inStream.WriteInt(Page);
 			GuildMemberContributeList.Write(inStream, List);
@@ -506,7 +506,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1871043672);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildUpResult);
 			GuildUpList.Write(inStream, List);
 			return inStream.GetByteStream();
 		}
@@ -520,7 +520,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(485603947);
+			inStream.WriteInt(METHOD.CallbackID_GuildLevelUpResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -534,7 +534,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(743404172);
+			inStream.WriteInt(METHOD.CallbackID_GuildContributeResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -548,7 +548,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-229669695);
+			inStream.WriteInt(METHOD.CallbackID_GuildProfitResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -562,7 +562,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1244971601);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildSkillResult);
 			GuildSkillList.Write(inStream, List);
 			return inStream.GetByteStream();
 		}
@@ -576,7 +576,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1086698459);
+			inStream.WriteInt(METHOD.CallbackID_SetGuildSkillPriceResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -590,7 +590,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1300974039);
+			inStream.WriteInt(METHOD.CallbackID_ResearchGuildSkillResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -606,7 +606,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-140228628);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildManifestResult);
 			inStream.WriteInt(Pages);
 			inStream.WriteInt(Page);
 			GuildManifestList.Write(inStream, List);
@@ -624,7 +624,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-341155093);
+			inStream.WriteInt(METHOD.CallbackID_GetGuildContributeHistoryResult);
 			inStream.WriteInt(Pages);
 			inStream.WriteInt(Page);
 			GuildContributeHistoryList.Write(inStream, List);
@@ -640,7 +640,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1164806959);
+			inStream.WriteInt(METHOD.CallbackID_MakeGuildSkillResult);
 			inStream.WriteInt(Result);
 			return inStream.GetByteStream();
 		}
@@ -654,7 +654,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1734339433);
+			inStream.WriteInt(METHOD.CallbackID_GetMemberSkillResult);
 			// This uses the same list encoder as GetGuildSkillResult. Only the message id tells
 			// the two replies apart.
 			GuildSkillList.Write(inStream, List);
@@ -670,7 +670,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(192335943);
+			inStream.WriteInt(METHOD.CallbackID_GetGuidElohimRsp);
 			GuildElohimBuffInfo.Write(inStream, List);
 			return inStream.GetByteStream();
 		}
@@ -684,7 +684,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1596716947);
+			inStream.WriteInt(METHOD.CallbackID_ShowOblationExInfoRsp);
 			OblationExResourceInfo.Write(inStream, ExInfo);
 			return inStream.GetByteStream();
 		}
@@ -700,7 +700,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(1994502711);
+			inStream.WriteInt(METHOD.CallbackID_UpdateElohimFriendValue);
 			// The level comes first, then two strings in this order: the value text, then the
 			// success message.
 			inStream.WriteInt(lev);
@@ -719,7 +719,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1943220497);
+			inStream.WriteInt(METHOD.CallbackID_ExElohimFriendValueFail);
 			// Failure replies carry a numeric error id and a text message. The client is given
 			// both and does not need a local message table.
 			inStream.WriteInt(errID);
@@ -737,7 +737,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(757241838);
+			inStream.WriteInt(METHOD.CallbackID_BuyElohimBuffFail);
 			inStream.WriteInt(errID);
 			inStream.WriteString(errMsg);
 			return inStream.GetByteStream();
@@ -753,7 +753,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(-1187444243);
+			inStream.WriteInt(METHOD.CallbackID_BuyElohimBuffSucc);
 			inStream.WriteInt(succID);
 			inStream.WriteString(scuuMsg);
 			return inStream.GetByteStream();
@@ -769,7 +769,7 @@ namespace GuildProtocolServer.GuildCallback
 				});
 			}
 			InStream inStream = new InStream();
-			inStream.WriteInt(578756064);
+			inStream.WriteInt(METHOD.CallbackID_ChangeGuildElohimRsp);
 			inStream.WriteInt(rspID);
 			inStream.WriteString(rspMsg);
 			return inStream.GetByteStream();
