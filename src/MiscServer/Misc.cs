@@ -100,130 +100,127 @@ namespace MiscServer
         public void LoadAllRank()
         {
             SvLogger.Debug("GenGetEmperorPVPInfo START!");
-            // The finish parameter here is RankPageSize. Its value 10 is what routes this VIP
-            // result to case 10 in OnLoadAllRankFinish. Changing RankPageSize changes which branch
-            // handles this result.
-            DbAccessItem asynack_001 = DbAccessItemGen.Instance.GenGetEmperorVipInfo(
-                (DbAccessItem asynack_dbAccess) =>
+            // Each load passes a literal operation code, 1 through 10, as its first finish
+            // parameter. The code must match its case label in OnLoadAllRankFinish.
+            DbAccessItem vipInfoItem = DbAccessItemGen.Instance.GenGetEmperorVipInfo(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
-                new object[] { RankPageSize },
+                new object[] { 10 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_001);
+            DbAccessPool.MainDbAccess.Push(vipInfoItem);
             SvLogger.Debug("GenGetEmperorPVPInfo DB Push Done!");
 
             SvLogger.Debug("GenGetAllRank START!");
-            DbAccessItem asynack_002 = DbAccessItemGen.Instance.GenGetAllRankItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem allRankItem = DbAccessItemGen.Instance.GenGetAllRankItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 1 },
                 false
             );
-            // Each remaining load passes a literal operation code 1 through 9. The code must match
-            // its case label in OnLoadAllRankFinish.
-            DbAccessPool.MainDbAccess.Push(asynack_002);
+            DbAccessPool.MainDbAccess.Push(allRankItem);
             SvLogger.Debug("GenGetAllRank DB Push Done!");
 
             SvLogger.Debug("GenLoadGuildRank START!");
-            DbAccessItem asynack_003 = DbAccessItemGen.Instance.GenLoadGuildRankItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem guildRankItem = DbAccessItemGen.Instance.GenLoadGuildRankItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 2 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_003);
+            DbAccessPool.MainDbAccess.Push(guildRankItem);
             SvLogger.Debug("GenLoadGuildRank DB Push Done!");
 
             SvLogger.Debug("GenGetHeroRankListByLevel START!");
-            DbAccessItem asynack_004 = DbAccessItemGen.Instance.GenGetHeroRankListByLevelItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem heroLevelRankItem = DbAccessItemGen.Instance.GenGetHeroRankListByLevelItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 3 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_004);
+            DbAccessPool.MainDbAccess.Push(heroLevelRankItem);
             SvLogger.Debug("GenGetHeroRankListByLevel DB Push Done!");
 
             SvLogger.Debug("GenGetHeroRankListByForce START!");
-            DbAccessItem asynack_005 = DbAccessItemGen.Instance.GenGetHeroRankListByForceItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem heroForceRankItem = DbAccessItemGen.Instance.GenGetHeroRankListByForceItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 4 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_005);
+            DbAccessPool.MainDbAccess.Push(heroForceRankItem);
             SvLogger.Debug("GenGetHeroRankListByForce DB Push Done!");
 
             SvLogger.Debug("GenGetHeroRankListByBrains START!");
-            DbAccessItem asynack_006 = DbAccessItemGen.Instance.GenGetHeroRankListByBrainsItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem heroBrainsRankItem = DbAccessItemGen.Instance.GenGetHeroRankListByBrainsItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 5 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_006);
+            DbAccessPool.MainDbAccess.Push(heroBrainsRankItem);
             SvLogger.Debug("GenGetHeroRankListByBrains DB Push Done!");
 
             SvLogger.Debug("GenGetHeroRankListByInterior START!");
-            DbAccessItem asynack_007 = DbAccessItemGen.Instance.GenGetHeroRankListByInteriorItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem heroInteriorRankItem = DbAccessItemGen.Instance.GenGetHeroRankListByInteriorItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 6 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_007);
+            DbAccessPool.MainDbAccess.Push(heroInteriorRankItem);
             SvLogger.Debug("GenGetHeroRankListByInterior DB Push Done!");
 
             SvLogger.Debug("GenGetHeroRankListByGenGu START!");
-            DbAccessItem asynack_008 = DbAccessItemGen.Instance.GenGetHeroRankListByGenGuItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem heroGenGuRankItem = DbAccessItemGen.Instance.GenGetHeroRankListByGenGuItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 7 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_008);
+            DbAccessPool.MainDbAccess.Push(heroGenGuRankItem);
             SvLogger.Debug("GenGetHeroRankListByGenGu DB Push Done!");
 
             SvLogger.Debug("GenGetCityRankListByLevel START!");
             // Load 8 fills cityLevelRank and load 9 fills cityRank, the city ordering that the
             // city requests serve.
-            DbAccessItem asynack_009 = DbAccessItemGen.Instance.GenGetCityRankListByLevelItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem cityLevelRankItem = DbAccessItemGen.Instance.GenGetCityRankListByLevelItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 8 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_009);
+            DbAccessPool.MainDbAccess.Push(cityLevelRankItem);
             SvLogger.Debug("GenGetCityRankListByLevel DB Push Done!");
 
             SvLogger.Debug("GenGetCityRankListByPopulation START!");
-            DbAccessItem asynack_010 = DbAccessItemGen.Instance.GenGetCityRankListByPopulationItem(
-                (DbAccessItem asynack_dbAccess) =>
+            DbAccessItem cityPopulationRankItem = DbAccessItemGen.Instance.GenGetCityRankListByPopulationItem(
+                (DbAccessItem dbAccessItem) =>
                 {
-                    OnLoadAllRankFinish(asynack_dbAccess);
+                    OnLoadAllRankFinish(dbAccessItem);
                 },
                 new object[] { 9 },
                 false
             );
-            DbAccessPool.MainDbAccess.Push(asynack_010);
+            DbAccessPool.MainDbAccess.Push(cityPopulationRankItem);
             SvLogger.Debug("GenGetCityRankListByPopulation DB Push Done!");
 
             // Next reload time, aligned to the period. At 13:xx with a 6-hour period: 13 / 6 = 2,
@@ -275,7 +272,6 @@ namespace MiscServer
                             // still holding the old reference, such as a list returned earlier by
                             // GetGuildRankList, sees it become empty.
                             userRank.Clear();
-                            userRank = null;
                             userRank = _userRank;
                             // The null check in the log can never be true here, because the field
                             // was just assigned a new list.
@@ -287,14 +283,12 @@ namespace MiscServer
                             List<GuildRank> _guildRank = new List<GuildRank>();
                             foreach (DataRow dr in outDs.Tables[0].Rows)
                             {
-                                GuildRank gr = DataMapping.RowMapping<GuildRank>(dr);
-                                _guildRank.Add(gr);
+                                _guildRank.Add(DataMapping.RowMapping<GuildRank>(dr));
                             }
 
                             // Same swap as case 1. Callers of GetGuildRankList get this live
                             // reference, so their copy is emptied at this point.
                             guildRank.Clear();
-                            guildRank = null;
                             guildRank = _guildRank;
                             SvLogger.Debug("GenLoadGuildRank Done: Count={0}.", (guildRank == null ? 0 : guildRank.Count));
                         }
@@ -308,7 +302,6 @@ namespace MiscServer
                             }
 
                             heroLevelRank.Clear();
-                            heroLevelRank = null;
                             heroLevelRank = _heroLevelRank;
                             SvLogger.Debug("GenGetHeroRankListByLevel Done: Count={0}.", (heroLevelRank == null ? 0 : heroLevelRank.Count));
                         }
@@ -322,7 +315,6 @@ namespace MiscServer
                             }
 
                             heroForceRank.Clear();
-                            heroForceRank = null;
                             heroForceRank = _heroForceRank;
                             SvLogger.Debug("GenGetHeroRankListByForce Done: Count={0}.", (heroForceRank == null ? 0 : heroForceRank.Count));
                         }
@@ -336,7 +328,6 @@ namespace MiscServer
                             }
 
                             heroBrainsRank.Clear();
-                            heroBrainsRank = null;
                             heroBrainsRank = _heroBrainsRank;
                             SvLogger.Debug("GenGetHeroRankListByBrains Done: Count={0}.", (heroBrainsRank == null ? 0 : heroBrainsRank.Count));
                         }
@@ -350,7 +341,6 @@ namespace MiscServer
                             }
 
                             heroInteriorRank.Clear();
-                            heroInteriorRank = null;
                             heroInteriorRank = _heroInteriorRank;
                             SvLogger.Debug("GenGetHeroRankListByInterior Done: Count={0}.", (heroInteriorRank == null ? 0 : heroInteriorRank.Count));
                         }
@@ -364,7 +354,6 @@ namespace MiscServer
                             }
 
                             heroGenGuRank.Clear();
-                            heroGenGuRank = null;
                             heroGenGuRank = _heroGenGuRank;
                             SvLogger.Debug("GenGetHeroRankListByGenGu Done: Count={0}.", (heroGenGuRank == null ? 0 : heroGenGuRank.Count));
                         }
@@ -378,7 +367,6 @@ namespace MiscServer
                             }
 
                             cityLevelRank.Clear();
-                            cityLevelRank = null;
                             cityLevelRank = _cityRank;
                             SvLogger.Debug("GenGetCityRankListByLevel Done: Count={0}.", (cityLevelRank == null ? 0 : cityLevelRank.Count));
                         }
@@ -392,7 +380,6 @@ namespace MiscServer
                             }
 
                             cityRank.Clear();
-                            cityRank = null;
                             cityRank = _cityRank;
                             SvLogger.Debug("GenGetCityRankListByPopulation Done: Count={0}.", (cityRank == null ? 0 : cityRank.Count));
                         }
@@ -451,7 +438,6 @@ namespace MiscServer
                 // objects, not the DataSet rows.
                 outDs.Tables.Clear();
                 outDs.Clear();
-                outDs = null;
             }
             else
             {
@@ -466,8 +452,7 @@ namespace MiscServer
         public void OnGetAllRank(int Page, short sessionID)
         {
             SvLogger.Debug("OnGetAllRank Start: sessionID = {0}, Page = {1}.", sessionID, Page);
-            VaryParameters<int, int, RankInfoList> retVal = null;
-            retVal = new VaryParameters<int, int, RankInfoList>();
+            VaryParameters<int, int, RankInfoList> retVal = new VaryParameters<int, int, RankInfoList>();
             int pages;
             List<RankInfo> list = this.GetPage<RankInfo>(ref Page, RankPageSize, userRank, out pages);
             RankInfoList rankInfoList = new RankInfoList();
@@ -495,8 +480,7 @@ namespace MiscServer
         public void OnGetSelfRank(int UserID, short sessionID)
         {
             SvLogger.Debug("OnGetSelfRank Start: sessionID = {0}, UserID = {1}.", sessionID, UserID);
-            VaryParameters<int, int, RankInfoList> retVal = null;
-            retVal = new VaryParameters<int, int, RankInfoList>();
+            VaryParameters<int, int, RankInfoList> retVal = new VaryParameters<int, int, RankInfoList>();
             // The position is the list index plus one, not the player's Rank field. The two match
             // only if the query returns rows already sorted by rank.
             int rank = Math.Max(userRank.FindIndex(h => h.UserID == UserID) + 1, 1);
@@ -526,8 +510,7 @@ namespace MiscServer
         public void OnGetRank(int Rank, short sessionID)
         {
             SvLogger.Debug("OnGetRank Start: sessionID = {0}, Rank = {1}.", sessionID, Rank);
-            VaryParameters<int, int, RankInfoList> retVal = null;
-            retVal = new VaryParameters<int, int, RankInfoList>();
+            VaryParameters<int, int, RankInfoList> retVal = new VaryParameters<int, int, RankInfoList>();
             int page = GetPage(userRank.Count, RankPageSize, Rank);
             int pages;
             List<RankInfo> list = this.GetPage<RankInfo>(ref page, RankPageSize, userRank, out pages);
@@ -554,8 +537,7 @@ namespace MiscServer
         public void OnGetUserRank(string Name, short sessionID)
         {
             SvLogger.Debug("OnGetUserRank Start: sessionID = {0}, Name = {1}.", sessionID, Name);
-            VaryParameters<int, int, RankInfoList> retVal = null;
-            retVal = new VaryParameters<int, int, RankInfoList>();
+            VaryParameters<int, int, RankInfoList> retVal = new VaryParameters<int, int, RankInfoList>();
             int rank = Math.Max(userRank.FindIndex(h => h.Name == Name) + 1, 1);
             int page = GetPage(userRank.Count, RankPageSize, rank);
             int pages;
