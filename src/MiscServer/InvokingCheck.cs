@@ -18,7 +18,7 @@ namespace MiscServer
             ServerUtility.SortedParamTimer.GetInstance().AddTimer(Clear, 60 * 1000);
         }
 
-        static void Clear(int times, long elapsed, long TimerID, object param)
+        static void Clear(int timerId, long startTick, long curTick, object param)
         {
             cache.Recycle();
 

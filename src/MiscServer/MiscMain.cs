@@ -48,7 +48,7 @@ namespace MiscServer
             // Positive when the first time is later, negative when earlier. Fractional
             // milliseconds are truncated toward zero, and a span over about 24.8 days does not fit
             // in an int.
-            return (int)((TimeSpan)(minuendTime - subtrahendTime)).TotalMilliseconds;
+            return (int)(minuendTime - subtrahendTime).TotalMilliseconds;
         }
 
         /// <summary>
@@ -156,17 +156,11 @@ namespace MiscServer
 
             #region 数据库连接
             string poolType = "MySql";
-            string dbServerName = "";
-            string dbServerPort = "";
-            string dbDatabaseName = "";
-            string dbUserName = "";
-            string dbUserPass = "";
-
-            dbServerName = XmlConfigure.Instance.GetAppConfigString("DbServerName");
-            dbServerPort = XmlConfigure.Instance.GetAppConfigString("DbServerPort");
-            dbDatabaseName = XmlConfigure.Instance.GetAppConfigString("DbDatabaseName");
-            dbUserName = XmlConfigure.Instance.GetAppConfigString("DbUserName");
-            dbUserPass = XmlConfigure.Instance.GetAppConfigString("DbUserPass");
+            string dbServerName = XmlConfigure.Instance.GetAppConfigString("DbServerName");
+            string dbServerPort = XmlConfigure.Instance.GetAppConfigString("DbServerPort");
+            string dbDatabaseName = XmlConfigure.Instance.GetAppConfigString("DbDatabaseName");
+            string dbUserName = XmlConfigure.Instance.GetAppConfigString("DbUserName");
+            string dbUserPass = XmlConfigure.Instance.GetAppConfigString("DbUserPass");
 
             DbAccessPool.MainDbAccess.Start("MainDbAccess", poolType, dbServerName, dbServerPort, dbDatabaseName, dbUserName, dbUserPass);
             #endregion
@@ -174,7 +168,7 @@ namespace MiscServer
             #region 服务器数据加载
 
             SvLogger.Info("ServerDataLaunch Start ...");
-            int launchNum = 0;
+            int launchNum;
             // launchNum counts the load steps that ran. Exceptions from a load step are not caught
             // here and leave InitInstance.
             if (ServerDataLaunch(out launchNum))
@@ -201,7 +195,6 @@ namespace MiscServer
             if (!_shutdown)
             {
                 _shutdown = true;
-                DateTime timer = GetTime(0);
                 // wait for all thread return
                 DbAccessPool.ReadDbAccess.Stop(true);
                 DbAccessPool.SecdDbAccess.Stop(true);
